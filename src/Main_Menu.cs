@@ -186,11 +186,11 @@ public class Main_Menu : MonoBehaviour
                     else
                         if (GUI.Button(new Rect(native_width / 2 - 185, 635, 102, 97), string.Empty, btnSound_off))
                         {
+                            PlayerPrefs.SetInt("sound", 0);
                             if (PlayerPrefs.GetInt("sound") == 0)
                             {
                                 audio.PlayOneShot(click_sound);
                             }
-                            PlayerPrefs.SetInt("sound", 0);
                         }
                 }
                 else
