@@ -88,14 +88,15 @@ public class GameTests
     }
 
     /// <summary>
-    /// Misses balls until the clock shows, hits it and the wicket, then plays the clock out.
+    /// Misses balls until the clock shows, hits it and the wicket, then plays the clock out. 22
+    /// balls at most, so that a hit comes before the last 12 s.
     /// </summary>
     static IEnumerable<string> ClockGame(Session session)
     {
         foreach (var line in Start(BeatTheClock))
             yield return line;
         yield return "show";
-        for (var ball = 0; ball < 25; ball++)
+        for (var ball = 0; ball < 22; ball++)
         {
             yield return Throw;
             yield return "hit clock";

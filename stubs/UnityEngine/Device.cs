@@ -121,6 +121,7 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
+            // Loads the file the first time.
             GetInt(key);
             values[key] = value;
             File.WriteAllLines(path, values.Select(pair => pair.Key + "=" + pair.Value));

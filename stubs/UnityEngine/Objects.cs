@@ -171,15 +171,7 @@ namespace UnityEngine
             var method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null)
                 return;
-            object result;
-            try
-            {
-                result = method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
+            var result = method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
             if (result is IEnumerator)
                 StartCoroutine((IEnumerator)result);
         }
