@@ -35,6 +35,7 @@ public class GameController : MonoBehaviour {
 	public static bool isGamePaused = false;
 	[NonSerialized]
 	public static bool flick = false;
+	private bool paused_flick = false;
 	[NonSerialized]
 	public static int score = 0;
 	private bool ishattrick = false;
@@ -319,6 +320,7 @@ public class GameController : MonoBehaviour {
 						audio.PlayOneShot(out_wickets);
 						comm_num = UnityEngine.Random.Range(0,6);
 						audio.PlayOneShot(out_crowd);
+						audio.PlayOneShot(out_comm[comm_num]);
 					}
 					out_popup = true;
 					score = score + 10;
@@ -363,6 +365,8 @@ public class GameController : MonoBehaviour {
 					if(PlayerPrefs.GetInt("sound")==0)
 						audio.PlayOneShot(click_sound);
 					if(!isGameOver){
+						if(!isGamePaused)
+							paused_flick = flick;
 						isGamePaused = true;
 						Time.timeScale = 0;
 					}
@@ -380,7 +384,7 @@ public class GameController : MonoBehaviour {
 						stop = false;
 						iTween.MoveTo (tempBall, tempBall.transform.position, 0);
 						iTween.RotateTo(tempBall,iTween.Hash("x",0f,"y",0f, "z",0f, "time",0f));
-						distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/38f;
+						distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
 					}
 				}
 				if (Input.GetMouseButtonUp (0)) {
@@ -399,7 +403,7 @@ public class GameController : MonoBehaviour {
 						stop = false;
 						iTween.MoveTo (tempBall, tempBall.transform.position, 0);
 						iTween.RotateTo(tempBall,iTween.Hash("x",0f,"y",0f, "z",0f, "time",0f));
-						distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/38f;
+						distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
 					}
 				}
 				if(phase == TouchPhase.Ended) {
@@ -817,7 +821,7 @@ public class GameController : MonoBehaviour {
 			if(GUI.Button(new Rect(native_width/2+150,450,196,57), string.Empty, resume)) {
 				if(PlayerPrefs.GetInt("sound")==0)
 					audio.PlayOneShot(click_sound);
-				flick = false;
+				flick = paused_flick;
 				isGamePaused = false;
 				Time.timeScale = 1;
 			} else if(GUI.Button(new Rect(native_width/2-350,450,142,57), string.Empty, mainmenu)) {
@@ -869,6 +873,7 @@ public class GameController : MonoBehaviour {
 				if(GUI.Button(new Rect(native_width-130,native_height- 130,100,100), string.Empty,pause)) {
 					if(PlayerPrefs.GetInt("sound")==0)
 						audio.PlayOneShot(click_sound);
+					paused_flick = flick;
 					isGamePaused = true;
 					Time.timeScale = 0f;
 				} if(replay_btn && GUI.Button(new Rect(native_width-130,native_height - 260,100,100),string.Empty,replay)) {
@@ -888,10 +893,10 @@ public class GameController : MonoBehaviour {
 			if(!isreplay && !replay_screen){
 				if(swingType==0) {
 					GUI.DrawTexture(new Rect(native_width-left.width,native_height/2 - left.height/2 - 15,left.width,left.height),left);
-					GUI.Label(new Rect(native_width-120,native_height/2 - 20,182,136),Mathf.FloorToInt(swingFactor).ToString() + "." + Mathf.FloorToInt((swingFactor%1)*100).ToString(),distance_text);
+					GUI.Label(new Rect(native_width-120,native_height/2 - 20,182,136),Mathf.FloorToInt(swingFactor).ToString() + "." + Mathf.FloorToInt((swingFactor%1)*100).ToString("00"),distance_text);
 				}else {
 					GUI.DrawTexture(new Rect(native_width-rite.width-8,native_height/2 - rite.height/2 - 15,rite.width,rite.height),rite);
-					GUI.Label(new Rect(native_width-135,native_height/2 - 20,182,136),Mathf.FloorToInt(swingFactor).ToString() + "." + Mathf.FloorToInt((swingFactor%1)*100).ToString(),distance_text);
+					GUI.Label(new Rect(native_width-135,native_height/2 - 20,182,136),Mathf.FloorToInt(swingFactor).ToString() + "." + Mathf.FloorToInt((swingFactor%1)*100).ToString("00"),distance_text);
 				}
 				GUI.DrawTexture(new Rect(20,native_height/2 - 64,128,128),distance_bg);
 				// Shows one decimal, truncated. For example, 12.46 shows as 12.4m.
@@ -906,10 +911,12 @@ public class GameController : MonoBehaviour {
 					rem_time = rem_time + 10;
 					total_time = total_time + 1;
 				}
-				// rem_time only counts down while this branch draws, so the clock stops during
-				// replays and the replay screen. At 1 or below it ends the game.
+				// rem_time counts down once a frame, on the Repaint pass, and only while this branch
+				// draws, so the clock stops during replays and the replay screen. At 1 or below it
+				// ends the game.
 				if(rem_time > 1 && gogogo && !isreplay && !replay_screen) {
-					rem_time = rem_time-(Time.deltaTime/2);
+					if(Event.current.type == EventType.Repaint)
+						rem_time = rem_time-Time.deltaTime;
 					GUI.DrawTexture(new Rect(native_width-160,70,160,50),score_bg);
 					GUI.Label(new Rect(native_width-110,20,110,50),"TIME",labelStyle);
 					if(Mathf.FloorToInt(rem_time%60)<10)

@@ -18,6 +18,23 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType
+    {
+        MouseDown,
+        MouseUp,
+        Repaint,
+        Layout,
+    }
+
+    /// <summary>
+    /// The event that the current OnGUI pass handles.
+    /// </summary>
+    public class Event
+    {
+        public static Event current;
+        public EventType type;
+    }
+
     public class GUIStyle
     {
         public string name;

@@ -259,8 +259,14 @@ namespace UnityEngine
                 if (coroutine.owner.gameObject.live && coroutine.frame < frame && coroutine.resumeAt <= time + 1e-4)
                     coroutine.Step();
             }
-            for (var pass = 0; pass < 2; pass++)
+            // Layout, then the touch as a mouse event, then Repaint, as a device sends them.
+            var events = new List<EventType> { EventType.Layout };
+            if (Input.touchCount > 0)
+                events.Add(Input.GetTouch(0).phase == TouchPhase.Began ? EventType.MouseDown : EventType.MouseUp);
+            events.Add(EventType.Repaint);
+            foreach (var type in events)
             {
+                Event.current = new Event { type = type };
                 GUI.drawn = new List<string>();
                 Send("OnGUI");
             }
