@@ -91,9 +91,9 @@ public class GameController : MonoBehaviour {
 	private int i = 0;
 	private float distance = 0;
 	private float native_width, native_height;
-	private float variable, h_variable, mango;
-	private float over_variable, over_mango;
-	private float hat_w_variable, hat_h_variable, hat_mango;
+	private float pop_width, pop_height, pop_progress;
+	private float over_variable, over_progress;
+	private float hat_width, hat_height, hat_progress;
 	/// <summary>
 	/// Seconds allowed to throw after stopping the rolling ball.
 	/// </summary>
@@ -629,8 +629,8 @@ public class GameController : MonoBehaviour {
 			cam_angle.z = 0;
 			gameObject.transform.rotation = Quaternion.Euler(cam_angle);
 		}
-		mango = 0;		
-		hat_mango = 0;
+		pop_progress = 0;		
+		hat_progress = 0;
 		Global.out_count = 0;
 		Global.miss_count = 0;
 		Destroy(tempBall);
@@ -730,29 +730,29 @@ public class GameController : MonoBehaviour {
 		if(!gogogo && gogo)
 			GUI.DrawTexture(new Rect(native_width/2-start_text.width/2,native_height/2 - start_text.height/2,start_text.width,start_text.height),start_text);
 		if(miss_popup && !isGameOver && !isGamePaused) {
-			// Lerp clamps t to 1, so the popup stops growing at full size. mango is shared by both
-			// popups and reset() sets it back to 0.
-			mango += Time.deltaTime/2f;
-			variable = Mathf.Lerp(0,misspop.width,mango);
-			h_variable = Mathf.Lerp(0,misspop.height,mango);
-			GUI.DrawTexture(new Rect(native_width/2-variable/2,native_height/2 - h_variable/2,variable,h_variable),misspop);
+			// Lerp clamps t to 1, so the popup stops growing at full size. pop_progress is shared by
+			// both popups and reset() sets it back to 0.
+			pop_progress += Time.deltaTime/2f;
+			pop_width = Mathf.Lerp(0,misspop.width,pop_progress);
+			pop_height = Mathf.Lerp(0,misspop.height,pop_progress);
+			GUI.DrawTexture(new Rect(native_width/2-pop_width/2,native_height/2 - pop_height/2,pop_width,pop_height),misspop);
 		}
 		if(out_popup && !isGameOver && !isGamePaused) {
-			mango += Time.deltaTime/2f;
-			variable = Mathf.Lerp(0,outpop.width,mango);
-			h_variable = Mathf.Lerp(0,outpop.height,mango);
-			GUI.DrawTexture(new Rect(native_width/2-variable/2,native_height/2 - h_variable/2,variable,h_variable),outpop);
+			pop_progress += Time.deltaTime/2f;
+			pop_width = Mathf.Lerp(0,outpop.width,pop_progress);
+			pop_height = Mathf.Lerp(0,outpop.height,pop_progress);
+			GUI.DrawTexture(new Rect(native_width/2-pop_width/2,native_height/2 - pop_height/2,pop_width,pop_height),outpop);
 		}
 		if(over_change) {
-			over_mango += Time.deltaTime/2f;
-			variable = Mathf.Lerp(0,over_ch.width,over_mango);
-			h_variable = Mathf.Lerp(0,over_ch.height,over_mango);
-			GUI.DrawTexture(new Rect(native_width/2-variable/2,native_height/2 - h_variable/2,variable,h_variable),over_ch);
-			// Once over_mango reaches 1, Lerp returns the exact texture size. That closes the
+			over_progress += Time.deltaTime/2f;
+			pop_width = Mathf.Lerp(0,over_ch.width,over_progress);
+			pop_height = Mathf.Lerp(0,over_ch.height,over_progress);
+			GUI.DrawTexture(new Rect(native_width/2-pop_width/2,native_height/2 - pop_height/2,pop_width,pop_height),over_ch);
+			// Once over_progress reaches 1, Lerp returns the exact texture size. That closes the
 			// popup and rearms the counter.
-			if(variable==over_ch.width && h_variable==over_ch.height) {
+			if(pop_width==over_ch.width && pop_height==over_ch.height) {
 				over_change = false;
-				over_mango = 0;
+				over_progress = 0;
 			}
 		}
 		if(isGameOver) {
@@ -885,10 +885,10 @@ public class GameController : MonoBehaviour {
 			if(ishattrick && !isreplay && !replay_screen)
 				GUI.DrawTexture(new Rect(10,native_height-on_hattrick.height/2 - 10,on_hattrick.width/2,on_hattrick.height/2),on_hattrick);
 			if(hattrick_done) {
-				hat_mango += Time.deltaTime;
-				hat_w_variable = Mathf.Lerp(0,hattrick_true.width,hat_mango);
-				hat_h_variable = Mathf.Lerp(0,hattrick_true.height,hat_mango);
-				GUI.DrawTexture(new Rect(native_width/2 - hat_w_variable/2,native_height/2 - hat_h_variable/2,hat_w_variable,hat_h_variable),hattrick_true);
+				hat_progress += Time.deltaTime;
+				hat_width = Mathf.Lerp(0,hattrick_true.width,hat_progress);
+				hat_height = Mathf.Lerp(0,hattrick_true.height,hat_progress);
+				GUI.DrawTexture(new Rect(native_width/2 - hat_width/2,native_height/2 - hat_height/2,hat_width,hat_height),hattrick_true);
 			}
 			if(!isreplay && !replay_screen){
 				if(swingType==0) {
@@ -1000,7 +1000,7 @@ public class GameController : MonoBehaviour {
 						balls[3] = 0;
 						balls[4] = 0;
 						count = 0;
-						over_mango = 0;
+						over_progress = 0;
 						over_change = true;					
 					}
 				}
@@ -1065,7 +1065,7 @@ public class GameController : MonoBehaviour {
 						balls[3] = 0;
 						balls[4] = 0;
 						count = 0;
-						over_mango = 0;
+						over_progress = 0;
 						over_change = true;					
 					}
 				}
