@@ -47,8 +47,8 @@ public class GameController : MonoBehaviour {
 	private bool run_out = false;
 	private bool isstb = false;
 	private bool isttb = false;
-	private bool gogogo = false;
-	private bool gogo = false;
+	private bool playing = false;
+	private bool ready = false;
 	public GUIStyle labelStyle;
 	public GUIStyle valstyle;
 	public GUIStyle pause;
@@ -88,7 +88,7 @@ public class GameController : MonoBehaviour {
 	private int cd_num = 0;
 	private int comm_num = 0;
 	private float swingFactor, rep_swingFactor;
-	private int i = 0;
+	private int point_num = 0;
 	private float distance = 0;
 	private float native_width, native_height;
 	private float pop_width, pop_height, pop_progress;
@@ -166,8 +166,8 @@ public class GameController : MonoBehaviour {
 		Global.ismiss = false;
 		isstb = false;
 		isttb = false;
-		gogogo = false;
-		gogo = false;
+		playing = false;
+		ready = false;
 		score = 0;
 		ball_num = 0;
 		pre_over = 1;
@@ -179,11 +179,11 @@ public class GameController : MonoBehaviour {
 		Global.out_count = 0;
 		Global.miss_count = 0;
 		// The start text shows from 1 s to 2.5 s after Start. Input and the HUD begin only once
-		// gogogo is set.
+		// playing is set.
 		yield return new WaitForSeconds(1f);
-		gogo = true;
+		ready = true;
 		yield return new WaitForSeconds(1.5f);
-		gogogo = true;
+		playing = true;
 		swingType = UnityEngine.Random.Range(0,2);
 		swingFactor = UnityEngine.Random.Range((float)0,2.01f);
 		points[0] = new Vector3 (-300, -40.95f, -1375);
@@ -236,11 +236,11 @@ public class GameController : MonoBehaviour {
 				// Random.Range with ints excludes the maximum, so this picks 5..9. These indices
 				// refer to the table rewritten below, where 5..9 are the positive-x spots. The
 				// choice is made before the rewrite and only read after it.
-				i = UnityEngine.Random.Range(5,10);
+				point_num = UnityEngine.Random.Range(5,10);
 				iTween.MoveTo(gameObject,iTween.Hash("x",-215f, "y",75f, "z",-308f, "time",1f));
 				iTween.RotateTo(gameObject,iTween.Hash("x",8f, "y",145f, "z",0f, "time",1f));
 			}else{
-				i = UnityEngine.Random.Range(0,5);
+				point_num = UnityEngine.Random.Range(0,5);
 				iTween.MoveTo(gameObject,iTween.Hash("x",215f, "y",75f, "z",-308f, "time",1f));
 				iTween.RotateTo(gameObject,iTween.Hash("x",8f, "y",220f, "z",0f, "time",1f));
 			}
@@ -278,16 +278,16 @@ public class GameController : MonoBehaviour {
 			// Distance shown in metres is scene units divided by 40. For example, 400 units shows
 			// as 10.0m.
 			distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
-			iTween.MoveTo (gameObject, iTween.Hash ("x",(float)points[i].x, "y",15, "z",(float)points[i].z-150, "time",(float)0));
+			iTween.MoveTo (gameObject, iTween.Hash ("x",(float)points[point_num].x, "y",15, "z",(float)points[point_num].z-150, "time",(float)0));
 			iTween.RotateTo(gameObject,iTween.Hash("x",(float)5, "y",(float)0, "z",(float) 0, "time",(float)0));
 			iTween.RotateTo(tempBall,iTween.Hash("x",(float)1000, "y",(float)1000, "z",(float) 1000, "time",(float)10));
 			if(shot==0)
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[i].x+70, "y",(float)-40.95f, "z",(float)points[i].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x+70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
 			else
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[i].x-70, "y",(float)-40.95f, "z",(float)points[i].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x-70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
 			// Waits longer for spots further down the field. For example, z = -1375 gives 1.375 +
 			// 0.5 = 1.875 s before the player may stop the ball.
-			yield return new WaitForSeconds(points[i].z/-1000 + 0.5f);
+			yield return new WaitForSeconds(points[point_num].z/-1000 + 0.5f);
 			stop = true;
 			isreplay = false;
 			flick = false;
@@ -298,11 +298,11 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void Update(){
-		if(gogogo) {
+		if(playing) {
 			// Only the run-out rolling phase sets stop, so in other modes this never fires. If the
 			// rolling ball gets past the chosen spot's z before the player touches, the ball
 			// counts as a miss. run_out keeps it from firing twice for the same ball.
-			if(tempBall.transform.position.z<points[i].z && stop && !run_out) {
+			if(tempBall.transform.position.z<points[point_num].z && stop && !run_out) {
 				run_out = true;
 				Global.ismiss = true;
 				flick = true;
@@ -651,15 +651,15 @@ public class GameController : MonoBehaviour {
 				// Gives 6..11, the positive-x spots of the twelve-entry table written below.
 				// Range(0,6) gives 0..5, the negative-x ones. The ball then rolls 70 units further
 				// out on that same side.
-				i = UnityEngine.Random.Range(6,12);
+				point_num = UnityEngine.Random.Range(6,12);
 				iTween.MoveTo(gameObject,iTween.Hash("x",-215f, "y",75f, "z",-308f, "time",1f));
 				iTween.RotateTo(gameObject,iTween.Hash("x",8f, "y",145f, "z",0f, "time",1f));
 			}else{
-				i = UnityEngine.Random.Range(0,6);
+				point_num = UnityEngine.Random.Range(0,6);
 				iTween.MoveTo(gameObject,iTween.Hash("x",215f, "y",75f, "z",-308f, "time",1f));
 				iTween.RotateTo(gameObject,iTween.Hash("x",8f, "y",220f, "z",0f, "time",1f));
 			}
-			Debug.Log(i);
+			Debug.Log(point_num);
 			yield return new WaitForSeconds(0.5f);
 			tempBall.rigidbody.AddForce(0f,-20000f,80000f);
 			yield return new WaitForSeconds(1f);
@@ -690,14 +690,14 @@ public class GameController : MonoBehaviour {
 			Destroy(tempBall);
 			tempBall = Instantiate (ball,new Vector3 (0f, -40.95f, -527f),Quaternion.identity) as GameObject;
 			distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
-			iTween.MoveTo (gameObject, iTween.Hash ("x",(float)points[i].x, "y",15, "z",(float)points[i].z-150, "time",(float)0));
+			iTween.MoveTo (gameObject, iTween.Hash ("x",(float)points[point_num].x, "y",15, "z",(float)points[point_num].z-150, "time",(float)0));
 			iTween.RotateTo(gameObject,iTween.Hash("x",(float)5, "y",(float)0, "z",(float) 0, "time",(float)0));
 			iTween.RotateTo(tempBall,iTween.Hash("x",(float)1000, "y",(float)1000, "z",(float) 1000, "time",(float)10));
 			if(shot==0)
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[i].x+70, "y",(float)-40.95f, "z",(float)points[i].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x+70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
 			else
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[i].x-70, "y",(float)-40.95f, "z",(float)points[i].z-200, "time",(float)10));
-			yield return new WaitForSeconds(points[i].z/-1000 + 0.5f);
+				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x-70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
+			yield return new WaitForSeconds(points[point_num].z/-1000 + 0.5f);
 			stop = true;
 			isreplay = false;
 			flick = false;
@@ -706,11 +706,11 @@ public class GameController : MonoBehaviour {
 			flick = false;
 			// Other modes spawn at any of the 15 spots set in Start. Random.Range(0,15) excludes
 			// 15.
-			i = UnityEngine.Random.Range(0,15);
-			tempBall = Instantiate (ball,points[i],Quaternion.identity) as GameObject;
+			point_num = UnityEngine.Random.Range(0,15);
+			tempBall = Instantiate (ball,points[point_num],Quaternion.identity) as GameObject;
 			tempWicket = Instantiate (wicket) as GameObject;
 			distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
-			iTween.MoveTo(gameObject,iTween.Hash("x",points[i].x, "y",15, "z",points[i].z-150, "time",1f));
+			iTween.MoveTo(gameObject,iTween.Hash("x",points[point_num].x, "y",15, "z",points[point_num].z-150, "time",1f));
 			if(Global.CURRENT_MODE=="BeatTheClockMode") {
 				// The bonus clock appears on about one ball in three. Collecting it raises
 				// Global.isclock, which OnGUI turns into 10 extra seconds.
@@ -727,7 +727,7 @@ public class GameController : MonoBehaviour {
 		// The layout uses 1280x800 coordinates, scaled to the real screen. At 1920x1080 the scale
 		// is 1.5 by 1.35.
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width / native_width, Screen.height / native_height, 1));
-		if(!gogogo && gogo)
+		if(!playing && ready)
 			GUI.DrawTexture(new Rect(native_width/2-start_text.width/2,native_height/2 - start_text.height/2,start_text.width,start_text.height),start_text);
 		if(miss_popup && !isGameOver && !isGamePaused) {
 			// Lerp clamps t to 1, so the popup stops growing at full size. pop_progress is shared by
@@ -904,7 +904,7 @@ public class GameController : MonoBehaviour {
 				
 			}
 			if(Global.CURRENT_MODE == "BeatTheClockMode") {
-				if(PlayerPrefs.GetInt("f_btc")==0 && gogogo)
+				if(PlayerPrefs.GetInt("f_btc")==0 && playing)
 					GUI.DrawTexture(new Rect(0,0,native_width,native_height),ins);
 				if(Global.isclock) {
 					Global.isclock = false;
@@ -914,7 +914,7 @@ public class GameController : MonoBehaviour {
 				// rem_time counts down once a frame, on the Repaint pass, and only while this branch
 				// draws, so the clock stops during replays and the replay screen. At 1 or below it
 				// ends the game.
-				if(rem_time > 1 && gogogo && !isreplay && !replay_screen) {
+				if(rem_time > 1 && playing && !isreplay && !replay_screen) {
 					if(Event.current.type == EventType.Repaint)
 						rem_time = rem_time-Time.deltaTime;
 					GUI.DrawTexture(new Rect(native_width-160,70,160,50),score_bg);
@@ -946,7 +946,7 @@ public class GameController : MonoBehaviour {
 				high = btc_high;
 			}else if(Global.CURRENT_MODE == "FieldingMode") {
 				high = field_high;
-				if(PlayerPrefs.GetInt("f_fm")==0 && gogogo)
+				if(PlayerPrefs.GetInt("f_fm")==0 && playing)
 					GUI.DrawTexture(new Rect(0,0,native_width,native_height),ins);
 				if(!isreplay && !replay_screen){
 					if(balls[0]==1) GUI.DrawTexture(new Rect(native_width-310,100,50,50),rball);
