@@ -24,7 +24,7 @@ public class Main_Menu : MonoBehaviour
     private bool quit;
     private bool mode;
     private bool help;
-    private bool loding;
+    private bool loading;
     public Texture quit_bg;
     public Texture fbg;
     public Texture sbg;
@@ -49,7 +49,7 @@ public class Main_Menu : MonoBehaviour
         }
         native_width = 1280;
         native_height = 800;
-        loding = false;
+        loading = false;
     }
     public void Update()
     {
@@ -198,7 +198,7 @@ public class Main_Menu : MonoBehaviour
                     GUI.DrawTexture(new Rect(0, 0, native_width, native_height), sbg);
                     // Once a mode is chosen, the plate covers the whole screen and the mode
                     // buttons are no longer drawn, so they cannot be pressed again.
-                    if (loding == true)
+                    if (loading == true)
                     {
                         GUI.DrawTexture(new Rect(0, 0, native_width, native_height), plate);
                     }
@@ -214,7 +214,7 @@ public class Main_Menu : MonoBehaviour
                             }
                             // Shows the spinner while the game scene loads.
                             loder.SetActive(true);
-                            loding = true;
+                            loading = true;
                             // Set before loading; static fields survive the scene change.
                             Global.CURRENT_MODE = "BeatTheClockMode";
                             loadl();
@@ -227,7 +227,7 @@ public class Main_Menu : MonoBehaviour
                                 audio.PlayOneShot(click_sound);
                             }
                             loder.SetActive(true);
-                            loding = true;
+                            loading = true;
                             Global.CURRENT_MODE = "FieldingMode";
                             loadl();
                         }
@@ -239,7 +239,7 @@ public class Main_Menu : MonoBehaviour
                                 audio.PlayOneShot(click_sound);
                             }
                             loder.SetActive(true);
-                            loding = true;
+                            loading = true;
                             Global.CURRENT_MODE = "RunoutMode";
                             loadl();
                         }
