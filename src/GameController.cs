@@ -185,7 +185,7 @@ public class GameController : MonoBehaviour {
 		yield return new WaitForSeconds(1.5f);
 		playing = true;
 		swingType = UnityEngine.Random.Range(0,2);
-		swingFactor = UnityEngine.Random.Range((float)0,2.01f);
+		swingFactor = UnityEngine.Random.Range(0f,2.01f);
 		points[0] = new Vector3 (-300, -40.95f, -1375);
 		points[1] = new Vector3 (300, -40.95f, -1375);
 		points[2] = new Vector3 (-225, -40.95f, -1025);
@@ -278,13 +278,13 @@ public class GameController : MonoBehaviour {
 			// Distance shown in metres is scene units divided by 40. For example, 400 units shows
 			// as 10.0m.
 			distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
-			iTween.MoveTo (gameObject, iTween.Hash ("x",(float)points[point_num].x, "y",15, "z",(float)points[point_num].z-150, "time",(float)0));
-			iTween.RotateTo(gameObject,iTween.Hash("x",(float)5, "y",(float)0, "z",(float) 0, "time",(float)0));
-			iTween.RotateTo(tempBall,iTween.Hash("x",(float)1000, "y",(float)1000, "z",(float) 1000, "time",(float)10));
+			iTween.MoveTo (gameObject, iTween.Hash ("x",points[point_num].x, "y",15, "z",points[point_num].z-150, "time",0f));
+			iTween.RotateTo(gameObject,iTween.Hash("x",5f, "y",0f, "z",0f, "time",0f));
+			iTween.RotateTo(tempBall,iTween.Hash("x",1000f, "y",1000f, "z",1000f, "time",10f));
 			if(shot==0)
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x+70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",points[point_num].x+70, "y",-40.95f, "z",points[point_num].z-200, "time",10f));
 			else
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x-70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",points[point_num].x-70, "y",-40.95f, "z",points[point_num].z-200, "time",10f));
 			// Waits longer for spots further down the field. For example, z = -1375 gives 1.375 +
 			// 0.5 = 1.875 s before the player may stop the ball.
 			yield return new WaitForSeconds(points[point_num].z/-1000 + 0.5f);
@@ -636,7 +636,7 @@ public class GameController : MonoBehaviour {
 		Destroy(tempBall);
 		Destroy(tempWicket);
 		swingType = UnityEngine.Random.Range(0,2);
-		swingFactor = UnityEngine.Random.Range((float)0,2.01f);
+		swingFactor = UnityEngine.Random.Range(0f,2.01f);
 		if(Global.CURRENT_MODE == "RunoutMode") {
 			run_out = false;
 			// As in Start, scoring is muted while the next delivery plays out. It is cleared after
@@ -690,13 +690,13 @@ public class GameController : MonoBehaviour {
 			Destroy(tempBall);
 			tempBall = Instantiate (ball,new Vector3 (0f, -40.95f, -527f),Quaternion.identity) as GameObject;
 			distance = (tempWicket.transform.position - tempBall.transform.position).magnitude/40f;
-			iTween.MoveTo (gameObject, iTween.Hash ("x",(float)points[point_num].x, "y",15, "z",(float)points[point_num].z-150, "time",(float)0));
-			iTween.RotateTo(gameObject,iTween.Hash("x",(float)5, "y",(float)0, "z",(float) 0, "time",(float)0));
-			iTween.RotateTo(tempBall,iTween.Hash("x",(float)1000, "y",(float)1000, "z",(float) 1000, "time",(float)10));
+			iTween.MoveTo (gameObject, iTween.Hash ("x",points[point_num].x, "y",15, "z",points[point_num].z-150, "time",0f));
+			iTween.RotateTo(gameObject,iTween.Hash("x",5f, "y",0f, "z",0f, "time",0f));
+			iTween.RotateTo(tempBall,iTween.Hash("x",1000f, "y",1000f, "z",1000f, "time",10f));
 			if(shot==0)
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x+70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",points[point_num].x+70, "y",-40.95f, "z",points[point_num].z-200, "time",10f));
 			else
-				iTween.MoveTo (tempBall, iTween.Hash ("x",(float)points[point_num].x-70, "y",(float)-40.95f, "z",(float)points[point_num].z-200, "time",(float)10));
+				iTween.MoveTo (tempBall, iTween.Hash ("x",points[point_num].x-70, "y",-40.95f, "z",points[point_num].z-200, "time",10f));
 			yield return new WaitForSeconds(points[point_num].z/-1000 + 0.5f);
 			stop = true;
 			isreplay = false;
@@ -774,7 +774,7 @@ public class GameController : MonoBehaviour {
 			} else if(Global.CURRENT_MODE == "FieldingMode") {
 				// Integer division leaves the number of completed overs. For example, ball_num 23
 				// gives 4.
-				int max_overs = Mathf.FloorToInt((float)(ball_num/5 + 1)) - 1;
+				int max_overs = ball_num/5;
 				GUI.Label(new Rect(-7,330,native_width,native_height),"OVERS PLAYED: 0" + max_overs + " Overs",gm_text);
 				if(success<10)
 					GUI.Label(new Rect(-11,400,native_width,native_height),"WICKETS: 0" + success,gm_text);
@@ -787,7 +787,7 @@ public class GameController : MonoBehaviour {
 				GUI.Label(new Rect(-7,540,native_width,native_height),"YOUR SCORE: " + score + " PTS",gm_text);
 				GUI.Label(new Rect(0,610,native_width,native_height),"BEST SCORE: " + (PlayerPrefs.GetInt("field_high")) + " PTS",gm_text);
 			} else if(Global.CURRENT_MODE == "RunoutMode") {
-				int max_overs = Mathf.FloorToInt((float)(ball_num/5 + 1)) - 1;
+				int max_overs = ball_num/5;
 				GUI.Label(new Rect(-7,330,native_width,native_height),"OVERS PLAYED: 0" + max_overs + " Overs",gm_text);
 				if(success<10)
 					GUI.Label(new Rect(-11,400,native_width,native_height),"WICKETS: 0" + success,gm_text);
@@ -968,8 +968,8 @@ public class GameController : MonoBehaviour {
 				// Over number = ball_num / 5 + 1, using integer division, so ball_num 10 gives
 				// over 3. The block runs once when ball_num crosses a multiple of 5. It counts
 				// misses in the finished over, then ends the game or clears the five slots.
-				if (pre_over != (Mathf.FloorToInt((float)(ball_num/5 + 1)))) {
-					pre_over = (Mathf.FloorToInt((float)(ball_num/5 + 1)));
+				if (pre_over != ball_num/5 + 1) {
+					pre_over = ball_num/5 + 1;
 					if(balls[0]==1)
 						count++;
 					if(balls[1]==1)
@@ -1031,8 +1031,8 @@ public class GameController : MonoBehaviour {
 					else if(balls[4]==2) GUI.DrawTexture(new Rect(native_width-70,100,50,50),wball);
 					else GUI.DrawTexture(new Rect(native_width-70,100,50,50),eball);
 				}
-				if (pre_over != (Mathf.FloorToInt((float)(ball_num/5 + 1)))) {
-					pre_over = (Mathf.FloorToInt((float)(ball_num/5 + 1)));
+				if (pre_over != ball_num/5 + 1) {
+					pre_over = ball_num/5 + 1;
 					if(balls[0]==1)
 						count++;
 					if(balls[1]==1)
