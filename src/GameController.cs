@@ -529,25 +529,13 @@ public class GameController : MonoBehaviour {
 		// Same gate as doAction, except flick, which the replay screen holds true.
 		if(force.magnitude > 50 && force.y > 0) {
 			if(camview == 0) {
-				Vector3 cam_left;
-				cam_left.x = 5;
-				cam_left.y = 65;
-				cam_left.z = 0;
-				transform.rotation = Quaternion.Euler(cam_left);
+				transform.rotation = Quaternion.Euler(new Vector3(5, 65, 0));
 				iTween.MoveTo (gameObject, new Vector3(tempBall.transform.position.x - 300, -2f,tempBall.transform.position.z),2f);
 			}else if(camview == 1) {	
-				Vector3 cam_angle;
-				cam_angle.x = 22;
-				cam_angle.y = 0;
-				cam_angle.z = 0;
-				transform.rotation = Quaternion.Euler(cam_angle);
+				transform.rotation = Quaternion.Euler(new Vector3(22, 0, 0));
 				iTween.MoveTo (gameObject, new Vector3(tempBall.transform.position.x, 70f,tempBall.transform.position.z - 150),2f);
 			} else if(camview == 2) {
-				Vector3 cam_rite;
-				cam_rite.x = 5.0f;
-				cam_rite.y = -65.0f;
-				cam_rite.z = 0;
-				transform.rotation = Quaternion.Euler(cam_rite);
+				transform.rotation = Quaternion.Euler(new Vector3(5, -65, 0));
 				iTween.MoveTo (gameObject, new Vector3(tempBall.transform.position.x + 300, -2f,tempBall.transform.position.z),2f);
 			}
 			// Gives the 2 s camera tween time to arrive before the ball is thrown again.
@@ -623,11 +611,7 @@ public class GameController : MonoBehaviour {
 		replay_btn = true;
 		if(isreplay) {
 			isreplay = false;
-			Vector3 cam_angle;
-			cam_angle.x = 5;
-			cam_angle.y = 0;
-			cam_angle.z = 0;
-			gameObject.transform.rotation = Quaternion.Euler(cam_angle);
+			gameObject.transform.rotation = Quaternion.Euler(new Vector3(5, 0, 0));
 		}
 		pop_progress = 0;		
 		hat_progress = 0;
