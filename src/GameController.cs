@@ -1078,6 +1078,6 @@ public class GameController : MonoBehaviour {
 		// Drawn last so the loading image covers everything once a button has started a scene
 		// load.
 		if(isload)
-			GUI.DrawTexture(new Rect(0,0,1280,800),loadingbg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),loadingbg);
 	}
 }
