@@ -28,19 +28,19 @@ public class Loader : MonoBehaviour
             width = height = 80;
         // The rect is computed once here and is not updated if the screen size changes.
         if (align == Alignment.Center)
-            loadingRect = new Rect(((Screen.width - width) / 2), ((Screen.height - height) / 2), width, height);
+            loadingRect = new Rect((Screen.width - width) / 2, (Screen.height - height) / 2, width, height);
         else
             if (align == Alignment.LeftTop)
                 loadingRect = new Rect(10, 10, width, height);
             else
                 if (align == Alignment.LeftBottom)
-                    loadingRect = new Rect(10, (Screen.height - height - 10), width, height);
+                    loadingRect = new Rect(10, Screen.height - height - 10, width, height);
                 else
                     if (align == Alignment.RightTop)
-                        loadingRect = new Rect((Screen.width - width - 10), 10, width, height);
+                        loadingRect = new Rect(Screen.width - width - 10, 10, width, height);
                     else
                         if (align == Alignment.RightBottom)
-                            loadingRect = new Rect((Screen.width - width - 10), (Screen.height - height - 10), width, height);
+                            loadingRect = new Rect(Screen.width - width - 10, Screen.height - height - 10, width, height);
         StartCoroutine(shiftTexturs());
     }
     /// <summary>

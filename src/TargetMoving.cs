@@ -13,14 +13,14 @@ public class TargetMoving : MonoBehaviour
     {
         // Moves along world x at speed units per second.
         if (goOtherDirection)
-            transform.Translate(new Vector3(-1 * Time.deltaTime * speed, 0, 0), Space.World);
+            transform.Translate(new Vector3(-Time.deltaTime * speed, 0, 0), Space.World);
         else
-            transform.Translate(new Vector3(1 * Time.deltaTime * speed, 0, 0), Space.World);
+            transform.Translate(new Vector3(Time.deltaTime * speed, 0, 0), Space.World);
         // Reverses past x=25 or x=-25. The target can overshoot by one frame's step.
-        if (!(transform.position.x <= 25))
+        if (transform.position.x > 25)
             goOtherDirection = true;
         else
-            if (!(transform.position.x >= -25))
+            if (transform.position.x < -25)
                 goOtherDirection = false;
     }
     public void OnTriggerEnter(Collider other)

@@ -11,7 +11,7 @@ public class miss_script : MonoBehaviour
         if (other.gameObject.name == "Ball(Clone)" && Global.miss_count == 0 && Global.out_count == 0)
         {
             Global.ismiss = true;
-            Global.miss_count = (Global.miss_count + 1);
+            Global.miss_count += 1;
         }
     }
 }

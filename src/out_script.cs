@@ -11,7 +11,7 @@ public class out_script : MonoBehaviour
         if (collision.gameObject.name == "Ball(Clone)" && Global.out_count == 0 && Global.miss_count == 0)
         {
             Global.isout = true;
-            Global.out_count = (Global.out_count + 1);
+            Global.out_count += 1;
         }
     }
     /// <summary>
