@@ -27,16 +27,11 @@ public class GameController : MonoBehaviour {
 	private bool miss_popup;
 	public GameObject clock;
 	private GameObject temp_second_wicket;
-	[NonSerialized]
 	public static bool isreplay = false;
-	[NonSerialized]
 	public static bool isGameOver = false;
-	[NonSerialized]
 	public static bool isGamePaused = false;
-	[NonSerialized]
 	public static bool flick = false;
 	private bool paused_flick = false;
-	[NonSerialized]
 	public static int score = 0;
 	private bool ishattrick = false;
 	private bool hattrick_done = false;
